@@ -26,7 +26,7 @@ public class MasterObject : MonoBehaviour {
     public int HELP = 4;
     public int CLUE = 5;
     public int UNLOCK = 6;
-    public int CONFIRM_RESET = 6;
+    public int CONFIRM_RESET = 7;
 
     public bool ShowAlreadyOn = false;
 
@@ -415,6 +415,7 @@ public class MasterObject : MonoBehaviour {
         if (STATE != OPTIONS)
             return;
         DontAllowDupes = DontAllowTog.isOn;
+        PlayerPrefs.SetInt(DAPref, DontAllowDupes ? 1 : 0);
         TheKeyboard kBoard = FindObjectOfType(typeof(TheKeyboard)) as TheKeyboard;
         kBoard.SetKeysOnAndOff();
         }
@@ -423,12 +424,14 @@ public class MasterObject : MonoBehaviour {
         if (STATE != OPTIONS)
             return;
         AutoMove = AutoMoveTog.isOn;
+        PlayerPrefs.SetInt(MOPref, AutoMove ? 1 : 0);
         }
     public void SetShowAlready ()
         {
         if (STATE != OPTIONS)
             return;
         ShowAlreadyOn = ShowAlreadyTog.isOn;
+        PlayerPrefs.SetInt(SAPref, ShowAlreadyOn ? 1 : 0);
         }
 
     public void BackButtonClicked ()

@@ -1,0 +1,5 @@
+public class HelpPanel : StatePanel {
+	protected override int OpenState() {
+		return master.HELP;
+	}
+}
