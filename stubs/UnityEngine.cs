@@ -135,6 +135,7 @@ namespace UnityEngine {
 			foreach (MonoBehaviour m in live)
 				if (m.gameObject.activeInHierarchy)
 					m.Call("Update");
+			// A little slack, so that float steps adding up to the delay count as having reached it.
 			foreach (var due in invokes.Where(i => i.Item3 <= time + 1e-4).ToList()) {
 				invokes.Remove(due);
 				due.Item1.Call(due.Item2);
@@ -162,11 +163,11 @@ namespace UnityEngine {
 	/// Kept in PlayerPrefs.txt in the working folder, a line "key=value" each.
 	/// </summary>
 	public static class PlayerPrefs {
-		const string File = "PlayerPrefs.txt";
+		const string SaveFile = "PlayerPrefs.txt";
 		static Dictionary<string, int> prefs = new Dictionary<string, int>();
 		internal static void Read() {
-			prefs = System.IO.File.Exists(File)
-				? System.IO.File.ReadAllLines(File).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]))
+			prefs = File.Exists(SaveFile)
+				? File.ReadAllLines(SaveFile).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]))
 				: new Dictionary<string, int>();
 		}
 		public static int GetInt(string key, int defaultValue = 0) {
@@ -175,7 +176,7 @@ namespace UnityEngine {
 		}
 		public static void SetInt(string key, int value) {
 			prefs[key] = value;
-			System.IO.File.WriteAllLines(File, prefs.Select(p => p.Key + "=" + p.Value));
+			File.WriteAllLines(SaveFile, prefs.Select(p => p.Key + "=" + p.Value));
 		}
 	}
 
@@ -228,7 +229,7 @@ namespace UnityEngine {
 		/// Reads Resources/PATH.txt beside the program, where the build puts src/Resources.
 		/// </summary>
 		public static T Load<T>(string path) where T : Object {
-			return new TextAsset { name = path, text = System.IO.File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt")) } as T;
+			return new TextAsset { name = path, text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt")) } as T;
 		}
 	}
 }
