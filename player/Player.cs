@@ -170,10 +170,11 @@ public static class Player {
 		string[] words = command.Trim().Split(' ', 2);
 		if (words[0] == "click" && words.Length == 2) {
 			GameObject g = Clickable().FirstOrDefault(o => o.name == words[1].Trim());
+			Toggle toggle = g == null ? null : g.GetComponent<Toggle>();
 			if (g == null)
 				Console.WriteLine("Nothing named " + words[1] + " can be clicked now.");
-			else if (g.GetComponent<Toggle>() != null)
-				g.GetComponent<Toggle>().isOn = !g.GetComponent<Toggle>().isOn;
+			else if (toggle != null)
+				toggle.isOn = !toggle.isOn;
 			else
 				g.GetComponent<Button>().onClick.Invoke();
 		}
@@ -217,6 +218,7 @@ public static class Player {
 			}
 		}
 		List<string> clicks = new List<string>();
+		List<GameObject> clickable = Clickable().ToList();
 		foreach (GameObject g in Engine.Active().Where(g => !g.IsIn(row.gameObject))) {
 			Text t = g.GetComponent<Text>();
 			Animator anim = g.GetComponent<Animator>();
@@ -225,7 +227,7 @@ public static class Player {
 			if (anim != null && anim.state != "")
 				s.AppendLine("Animation " + g.name + ": " + anim.state);
 		}
-		foreach (GameObject g in Clickable().Where(g => !g.IsIn(row.gameObject))) {
+		foreach (GameObject g in clickable.Where(g => !g.IsIn(row.gameObject))) {
 			Text label = g.GetComponent<Text>();
 			Image image = g.GetComponent<Image>();
 			Toggle toggle = g.GetComponent<Toggle>();
@@ -238,7 +240,7 @@ public static class Player {
 				click += toggle.isOn ? "[on]" : "[off]";
 			clicks.Add(click);
 		}
-		if (row.gameObject.activeInHierarchy && Clickable().Any(g => g.IsIn(row.gameObject)))
+		if (row.gameObject.activeInHierarchy && clickable.Any(g => g.IsIn(row.gameObject)))
 			clicks.Insert(0, "T0..T179");
 		s.AppendLine("Click: " + string.Join(" ", clicks));
 		return s.ToString();
