@@ -15,14 +15,15 @@ public class UnityAdsExample : MonoBehaviour {
 			print("not ready");
 		}
 	}
-	public bool ShowReward() {
-		bool didComplete = false;
+	public bool ShowReward(System.Action onFinished) {
+		bool didShow = false;
 		if (Advertisement.IsReady()) {
-			// didComplete becomes true only when the callback reports Finished. No ready ad
-			// returns false.
-			var options = new  ShowOptions { resultCallback = (result) => { if (result == ShowResult.Finished) { didComplete=true; }} };
+			// The ad plays on after Show returns: onFinished runs later, only when the callback
+			// reports Finished. No ready ad returns false.
+			var options = new  ShowOptions { resultCallback = (result) => { if (result == ShowResult.Finished) { onFinished(); }} };
 			Advertisement.Show("rewardedVideo", options);
+			didShow = true;
 		}
-		return didComplete;
+		return didShow;
 	}
 }

@@ -45,12 +45,12 @@ public class UnlockingPanel : MonoBehaviour {
 		MasterObject m = FindObjectOfType<MasterObject> ();
 		UnityAdsExample u = m.UnityAd;
 
-			if (u.ShowReward()) {
-				RewardPlayer();
+			if (u.ShowReward(RewardPlayer)) {
+				// RewardPlayer runs once the ad reports Finished.
 			}
 			else {
-				// The name is called by string, so renaming RewardPlayer breaks this path. Either
-				// branch grants one credit.
+				// The name is called by string, so renaming RewardPlayer breaks this path. With no
+				// ad ready, this branch grants one credit.
 				Invoke ("RewardPlayer",.4f);
 			}
 	}

@@ -1,5 +1,6 @@
 // A stand-in for the Unity Ads service, which can't be had here: it is always ready, writes the
-// placement that it plays to the log and reports Finished.
+// placement that it plays to the log and, as the ad closes at the end of the next frame,
+// reports Finished.
 using System;
 
 namespace UnityEngine.Advertisements {
@@ -19,7 +20,7 @@ namespace UnityEngine.Advertisements {
 		public static void Show(string placementId, ShowOptions options) {
 			MonoBehaviour.print("Advertisement: playing " + placementId);
 			if (options != null && options.resultCallback != null)
-				options.resultCallback(ShowResult.Finished);
+				Engine.afterFrame += () => options.resultCallback(ShowResult.Finished);
 		}
 	}
 }

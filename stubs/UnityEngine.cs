@@ -106,6 +106,7 @@ namespace UnityEngine {
 		internal static List<Tuple<MonoBehaviour, string, double>> invokes = new List<Tuple<MonoBehaviour, string, double>>();
 		internal static bool loaded;
 		internal static double time;
+		internal static Action afterFrame;
 		public static IEnumerable<GameObject> Active() {
 			return objects.Where(g => g.activeInHierarchy);
 		}
@@ -140,6 +141,10 @@ namespace UnityEngine {
 				invokes.Remove(due);
 				due.Item1.Call(due.Item2);
 			}
+			Action after = afterFrame;
+			afterFrame = null;
+			if (after != null)
+				after();
 			Input.down.Clear();
 		}
 	}

@@ -179,6 +179,7 @@ public class GameTests {
 		Assert.Contains("Unlocking: Credits:    1", s);
 		Assert.Contains("Unlocking: Puzzle Sets left to unlock: 1", s);
 		Assert.Equal(1, PlayerPrefs.GetInt("Credits"));
+		Assert.Contains("Credits:    1", Do("wait 0.4"));
 	}
 
 	[Fact]
