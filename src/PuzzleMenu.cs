@@ -68,7 +68,7 @@ public class PuzzleMenu : MonoBehaviour {
 	public void ProAct() {
 		master = FindObjectOfType(typeof(MasterObject)) as MasterObject;
 
-		PrefManager pMan = FindObjectOfType<PrefManager>() as PrefManager;
+		PrefManager pMan = FindObjectOfType<PrefManager>();
 		// Reload saved progress so the solved marks match what is stored.
 		pMan.DoLoad ();
 		int num = 0;
