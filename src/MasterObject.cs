@@ -291,9 +291,9 @@ public class MasterObject : MonoBehaviour {
         if (STATE != NORMAL)
             return;
         
-        int nextBold = NextUnsolved();
-        if (nextBold > -1)
-            NewPuzzle(nextBold);
+        int nextUnsolved = NextUnsolved();
+        if (nextUnsolved > -1)
+            NewPuzzle(nextUnsolved);
         }
 
     public static void MakeRevealed() {
