@@ -342,19 +342,19 @@ public class MasterObject : MonoBehaviour {
             return NewRespectSpacing (IN, PerLine);
         } else {
             // Text after the first '*' is pushed to the end of the MAX_LETTERS area. A wrapped
-            // head of 30 and a tail of 20 get 130 spaces between them, for 180 in all. If head and
-            // tail exceed 180, no filler is added.
+            // phrase of 30 and an author of 20 get 130 spaces between them, for 180 in all. If they
+            // exceed 180 together, no filler is added.
             int ind = IN.IndexOf("*");
-            string Adder1 = IN.Remove(ind);
-            Adder1 = NewRespectSpacing(Adder1, PerLine);
-            string Adder2 = IN.Remove(0, ind+1);
-            int remaining = MAX_LETTERS - (Adder1.Length + Adder2.Length);
+            string phrase = IN.Remove(ind);
+            phrase = NewRespectSpacing(phrase, PerLine);
+            string author = IN.Remove(0, ind+1);
+            int remaining = MAX_LETTERS - (phrase.Length + author.Length);
             string filler = string.Empty;
             for (int i = 0; i < remaining; i++)
             {
                 filler += " ";
             }
-            return Adder1 + filler + Adder2;
+            return phrase + filler + author;
 
         }
     }
