@@ -16,14 +16,13 @@ public class UnityAdsExample : MonoBehaviour {
 		}
 	}
 	public bool ShowReward(System.Action onFinished) {
-		bool didShow = false;
 		if (Advertisement.IsReady()) {
 			// The ad plays on after Show returns: onFinished runs later, only when the callback
 			// reports Finished. No ready ad returns false.
 			var options = new  ShowOptions { resultCallback = (result) => { if (result == ShowResult.Finished) { onFinished(); }} };
 			Advertisement.Show("rewardedVideo", options);
-			didShow = true;
+			return true;
 		}
-		return didShow;
+		return false;
 	}
 }
